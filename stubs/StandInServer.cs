@@ -23,7 +23,7 @@ namespace BelriRio.Stubs {
         readonly HttpListener listener = new HttpListener();
 
         public StandInServer(int Port) {
-            string gazetteer = Path.Combine(Path.GetDirectoryName(typeof(StandInServer).Assembly.Location), "towns.csv");
+            string gazetteer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "towns.csv");
             foreach (string line in File.ReadAllLines(gazetteer)) {
                 if (line.StartsWith("#") || line.Trim() == "") continue;
                 string[] parts = line.Split(',');
@@ -59,7 +59,8 @@ namespace BelriRio.Stubs {
                 double lat = double.Parse(Request.QueryString["lat"], CultureInfo.InvariantCulture);
                 double lng = double.Parse(Request.QueryString["lng"], CultureInfo.InvariantCulture);
                 Reply(Response, 200, "text/xml", FindNearby(lat, lng));
-            } else if (path.EndsWith("/WMSServer") && Request.QueryString["REQUEST"] == "GetMap" && Request.QueryString["FORMAT"] == "image/gif") {
+            } else if (path.EndsWith("/WMSServer") && Request.QueryString["REQUEST"] == "GetMap" && Request.QueryString["FORMAT"] == "image/gif"
+                       && !string.IsNullOrEmpty(Request.QueryString["LAYERS"])) {
                 int width = int.Parse(Request.QueryString["WIDTH"]);
                 int height = int.Parse(Request.QueryString["HEIGHT"]);
                 Reply(Response, 200, "image/gif", BlankGif(width, height));
