@@ -30,10 +30,10 @@ namespace BelriRio.Tests
             probe.Stop();
             services = new StandInServer(port);
 
-            string services_url = "http://127.0.0.1:" + port + "/";
-            string GetMap = Settings.Default.WMSURL_GetMap;
-            Settings.Default.GeonamesURL = services_url + "findNearby?lat=__lat__&lng=__lng__";
-            Settings.Default.WMSURL_GetMap = services_url + "WMSServer" + GetMap.Substring(GetMap.IndexOf('?'));
+            string ServicesUrl = "http://127.0.0.1:" + port + "/";
+            string GetMapUrl = Settings.Default.WMSURL_GetMap;
+            Settings.Default.GeonamesURL = ServicesUrl + "findNearby?lat=__lat__&lng=__lng__";
+            Settings.Default.WMSURL_GetMap = ServicesUrl + "WMSServer" + GetMapUrl.Substring(GetMapUrl.IndexOf('?'));
             Settings.Default.SaveToFolder = folder;
             Directory.CreateDirectory(folder);
         }
