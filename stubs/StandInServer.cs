@@ -60,7 +60,7 @@ namespace BelriRio.Stubs {
                 double lng = double.Parse(Request.QueryString["lng"], CultureInfo.InvariantCulture);
                 Reply(Response, 200, "text/xml", FindNearby(lat, lng));
             } else if (path.EndsWith("/WMSServer") && Request.QueryString["REQUEST"] == "GetMap" && Request.QueryString["FORMAT"] == "image/gif"
-                       && !string.IsNullOrEmpty(Request.QueryString["LAYERS"])) {
+                       && !string.IsNullOrEmpty(Request.QueryString["LAYERS"]) && (Request.QueryString["STYLES"] ?? "").Trim(',') == "") {
                 int width = int.Parse(Request.QueryString["WIDTH"]);
                 int height = int.Parse(Request.QueryString["HEIGHT"]);
                 Reply(Response, 200, "image/gif", BlankGif(width, height));

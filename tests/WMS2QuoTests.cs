@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -79,6 +81,21 @@ namespace BelriRio.Tests
                 new[] { min.GetAttribute("Xpix"), min.GetAttribute("Ypix"), min.GetAttribute("Xcrd"), min.GetAttribute("Ycrd") });
             Assert.Equal(new[] { side.ToString(), "0", "360000", "175000" },
                 new[] { max.GetAttribute("Xpix"), max.GetAttribute("Ypix"), max.GetAttribute("Xcrd"), max.GetAttribute("Ycrd") });
+        }
+
+        [Fact]
+        public void GetMap_UnderADecimalCommaCulture_NamesTheMapAfterTheNearestTown()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("Saved " + Path.Combine(folder, "Bristol.gif"), GetMap("W 2,587910 N 51,454513"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

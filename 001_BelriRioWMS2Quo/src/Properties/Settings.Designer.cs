@@ -16,7 +16,7 @@ namespace BelriRio.WMS2Quo.Properties {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://maps.bgs.ac.uk/ArcGIS/services/BGS_Detailed_Geology/MapServer/WMSServer?REQUEST" +
-            "=GetMap&SERVICE=WMS&VERSION=1.3.0&STYLES=__styles__t&FORMAT=image/gif&CRS=EPSG:2" +
+            "=GetMap&SERVICE=WMS&VERSION=1.3.0&STYLES=__styles__&FORMAT=image/gif&CRS=EPSG:2" +
             "7700&BBOX=__bbox__&WIDTH=__width__&HEIGHT=__height__&LAYERS=__layers__")]
         public string WMSURL_GetMap {
             get {
