@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 using BelriRio.WMS2Quo.Properties;
@@ -20,25 +21,27 @@ namespace BelriRio.WMS2Quo {
         public string FindNearestName(LatLon WGS84) {
             string nearestName = "";
 
-            // Placeholders must match those in the configured URL; ToString uses the current
-            // culture, which may put a comma in the decimal.
-            string URL = RawUrl.Replace("__lat__", WGS84.Lat.ToString());
-            URL = URL.Replace("__lng__", WGS84.Lon.ToString());
+            // Placeholders must match those in the configured URL; the service reads a decimal
+            // point whatever the current culture.
+            string URL = RawUrl.Replace("__lat__", WGS84.Lat.ToString(CultureInfo.InvariantCulture));
+            URL = URL.Replace("__lng__", WGS84.Lon.ToString(CultureInfo.InvariantCulture));
 
             XmlTextReader tr = new XmlTextReader(URL);
             tr.XmlResolver = null;
 
-            while (tr.Read()) {
-                // Takes the text of the first "name" element only; returns an empty string when
-                // none is found.
-                if (tr.LocalName == "name") {
-                    tr.Read();
-                    nearestName = tr.Value;
-                    break;
+            try {
+                while (tr.Read()) {
+                    // Takes the text of the first "name" element only; returns an empty string when
+                    // none is found.
+                    if (tr.LocalName == "name") {
+                        tr.Read();
+                        nearestName = tr.Value;
+                        break;
+                    }
                 }
+            } finally {
+                tr.Close();
             }
-
-            tr.Close();
 
             return nearestName;
         }
