@@ -31,7 +31,7 @@ namespace BelriRio.Tests
         {
             GBConverter GConv = new GBConverter();
             LatLon start = new LatLon(53.959, -1.0815);
-            LatLon back = GConv.OSGB36toWGS84(GConv.WGS84toOSBG36(start, 0d), 0d);
+            LatLon back = GConv.OSGB36toWGS84(GConv.WGS84toOSGB36(start, 0d), 0d);
             // 1e-6 degrees is about a tenth of a metre.
             Assert.InRange(back.Lat, start.Lat - 1e-6, start.Lat + 1e-6);
             Assert.InRange(back.Lon, start.Lon - 1e-6, start.Lon + 1e-6);

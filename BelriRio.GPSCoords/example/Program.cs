@@ -16,7 +16,7 @@ namespace BelriRio.GPSCoords.Example
             LatLon WGS84 = new LatLon(double.Parse(args[0], CultureInfo.InvariantCulture), double.Parse(args[1], CultureInfo.InvariantCulture));
             GBConverter GConv = new GBConverter();
 
-            EastingNorthing EN = GConv.OSGB36toNG(GConv.WGS84toOSBG36(WGS84, 0d));
+            EastingNorthing EN = GConv.OSGB36toNG(GConv.WGS84toOSGB36(WGS84, 0d));
             Console.WriteLine("Easting {0}, Northing {1}", EN.Easting, EN.Northing);
 
             LatLon back = GConv.OSGB36toWGS84(GConv.NGtoOSGB36(EN), 0d);

@@ -59,10 +59,10 @@ namespace BelriRio.GPSCoords
         
         private static Double deg2rad = Math.PI/180;
         private static Double rad2deg = 180/Math.PI;
-        public LatLon WGS84toOSBG36(LatLon WGS84, Double Height)
+        public LatLon WGS84toOSGB36(LatLon WGS84, Double Height)
         {
-            Double phi_version = WGS84.Lat*deg2rad;
-            Double lambda_version = WGS84.Lon*deg2rad;
+            Double phi_rad = WGS84.Lat*deg2rad;
+            Double lambda_rad = WGS84.Lon*deg2rad;
 
             //conversion params
             Double wgs84_a = 6378137.000; //semi-major radius
@@ -77,21 +77,21 @@ namespace BelriRio.GPSCoords
             Double rx = -0.1502;
             Double ry = -0.2470;
             Double rz = -0.8421;
-            Double ds_squared = 20.4894;
+            Double ds_ppm = 20.4894;
             // Scale is given in parts per million: 20.4894 ppm becomes 0.0000204894.
-            Double ds = ds_squared * 0.000001;
+            Double ds = ds_ppm * 0.000001;
 
 
             //Equation 5.19 from Ordnance Survey:
             //v = a / sqrt(1 - e^2 sin^2 Phi)  //v replaced with WGS84_v
-            Double WGS84_v = wgs84_a / Math.Sqrt(1 - wgs84_e_squared*(Math.Sin(phi_version)*Math.Sin(phi_version)));
+            Double WGS84_v = wgs84_a / Math.Sqrt(1 - wgs84_e_squared*(Math.Sin(phi_rad)*Math.Sin(phi_rad)));
             //Equation 5.20 from Ordnance Survey:
             //x = (v + H) cos Phi cos Lambda
             //y = (v + H) cos Phi sin Lambda
             //z = {(1-e^2) v + H} sin Phi
-            Double WGS84_x = (WGS84_v + wgs84_h) * Math.Cos(phi_version) * Math.Cos(lambda_version);
-            Double WGS84_y = (WGS84_v + wgs84_h) * Math.Cos(phi_version) * Math.Sin(lambda_version);
-            Double WGS84_z = ((1 - wgs84_e_squared) * WGS84_v + wgs84_h) * Math.Sin(phi_version);
+            Double WGS84_x = (WGS84_v + wgs84_h) * Math.Cos(phi_rad) * Math.Cos(lambda_rad);
+            Double WGS84_y = (WGS84_v + wgs84_h) * Math.Cos(phi_rad) * Math.Sin(lambda_rad);
+            Double WGS84_z = ((1 - wgs84_e_squared) * WGS84_v + wgs84_h) * Math.Sin(phi_rad);
             //Equation 5.34 from Ordnance Survey:
             //x = (1 + ds) (x_ + rz y_ - ry z_ + tx)
             //y = (1 + ds) (-rz x_ + y_ + rx z_ +ty)
@@ -237,7 +237,7 @@ namespace BelriRio.GPSCoords
         double PhiP = Math.Atan2(zp+e*nu*Math.Sin(Phi),p);
 
         // Converges to 1e-9 rad, recomputing nu from the latest Phi on each pass, so the result is
-        // far tighter than the forward iteration in WGS84toOSBG36.
+        // far tighter than the forward iteration in WGS84toOSGB36.
         while(Math.Abs(Phi-PhiP)>0.000000001){
             Phi=PhiP;
             nu = a/Math.Sqrt(1-e*Math.Pow(Math.Sin(Phi),2));
@@ -248,9 +248,7 @@ namespace BelriRio.GPSCoords
         lam = Math.Atan2(yp,xp);
         
         /* convert to degrees */
-        LatLon returnCoords = new LatLon(PhiP*rad2deg, lam*rad2deg);
-        
-        return returnCoords;
+        return new LatLon(PhiP*rad2deg, lam*rad2deg);
     }
 
     public LatLon NGtoOSGB36(EastingNorthing EN){

@@ -12,7 +12,7 @@ namespace BelriRio.WMS2Quo {
         /// </summary>
         public string Box(LatLon WGS84) {
             GBConverter GConv = new GBConverter();
-            EastingNorthing EN = GConv.OSGB36toNG(GConv.WGS84toOSBG36(WGS84, 0d));
+            EastingNorthing EN = GConv.OSGB36toNG(GConv.WGS84toOSGB36(WGS84, 0d));
             
             // Integer division drops the metres, so 412345 m becomes 412 km before snapping to the
             // box side.
