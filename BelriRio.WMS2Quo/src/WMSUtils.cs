@@ -18,17 +18,17 @@ namespace BelriRio.WMS2Quo {
             // box side.
             int Y = EN.Northing/1000;
             int X = EN.Easting/1000;
-            int BidSide = Settings.Default.BoxSideKm;
+            int BoxSide = Settings.Default.BoxSideKm;
             int remainder;
             // Only the remainder is used; subtracting it snaps down to a multiple of BoxSideKm,
             // e.g. 412 with side 5 gives 410.
-            Math.DivRem(Y, BidSide, out remainder);
+            Math.DivRem(Y, BoxSide, out remainder);
             Y -= remainder;
-            Math.DivRem(X, BidSide, out remainder);
+            Math.DivRem(X, BoxSide, out remainder);
             X -= remainder;
             // Order is minX,minY,maxX,maxY in metres, e.g. "410000,285000,415000,290000" for a 5
             // km box.
-            return (X) + "000," + (Y) + "000," + (X + BidSide) + "000," + (Y + BidSide) + "000"; 
+            return (X) + "000," + (Y) + "000," + (X + BoxSide) + "000," + (Y + BoxSide) + "000"; 
         }
     }
 }
