@@ -9,37 +9,34 @@ using BelriRio.WMS2Quo.Properties;
 namespace BelriRio.WMS2Quo {
     public class QuoUtils {
         /// <summary>
-        /// Returns a LatLon in WGS84 from a Quosa format string
+        /// Returns a LatLon in WGS84 from a Quo format string
         /// </summary>
-        /// <param name="QuoString">a Quosa format string</param>
+        /// <param name="QuoString">a Quo format string</param>
         public LatLon LatLonfromQuo(string QuoString) {
             QuoString = QuoString.Trim(); // trim up before and after
 
             // Expects the longitude part first, then 'N' and one separator character before the
             // latitude; a string with no 'N' makes n -1 and Substring throws.
             int n = QuoString.IndexOf('N');
-            double Lat = Convert.ToDouble((string)QuoString.Substring(n + 2));
+            double Lat = Convert.ToDouble(QuoString.Substring(n + 2));
             // Skips the leading direction letter and a separator, and stops one character before
             // the 'N'.
-            double Lon = Convert.ToDouble((string)QuoString.Substring(2, n - 3));
+            double Lon = Convert.ToDouble(QuoString.Substring(2, n - 3));
             if (QuoString[0] == 'W') Lon = -Lon; // if it's a W, then the number should be -ve
-            LatLon LL = new LatLon(Lat, Lon);
-            return LL;
+            return new LatLon(Lat, Lon);
         }
 
         /// <summary>
-        /// Writes the quosa config file
+        /// Writes the Quo config file
         /// </summary>
         /// <param name="FileName">The name to give the 'qct' file</param>
         /// <param name="BBox">The bounding box for the map</param>
         public void WriteConfig(string FileName, string BBox) {
-            string tmpBbox = BBox;
-            string[] BBox_array;
-            BBox_array = tmpBbox.Split(',');
+            string[] BBox_array = BBox.Split(',');
 
             string ImageSide = Settings.Default.ImageSidePx.ToString();
 
-            // Write the Quosa Config file to accompany each map
+            // Write the Quo config file to accompany each map
             string ConfigFilePath = Path.Combine(Settings.Default.SaveToFolder, FileName + ".qct");
             XmlTextWriter ConfigFile = new XmlTextWriter(ConfigFilePath, System.Text.Encoding.Unicode);
             ConfigFile.WriteStartDocument();
